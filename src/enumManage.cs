@@ -1,0 +1,25 @@
+public enum Type
+{
+    Shot,
+    Throw
+}
+
+public enum direCtion
+{
+    Left,
+    Right,
+    Up,
+    Down
+}
+
+public enum gameStatus
+{
+    Start,
+    Run,
+    ReLive,
+    WatchAD,
+    Over,
+    OvertoShop,
+    StarttoShop,
+    Shop
+}
