@@ -5,7 +5,7 @@ using DG.Tweening;
 using DG.Tweening.Plugins;
 public class DySpawn : MonoBehaviour
 {
-    private List<Transform> dTranArray;
+    public List<Transform> dTranArray;
     public float speed = 2;
     public float resetRat;
 

@@ -316,7 +316,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
     public void GateCreate(int id)
     {
         bool r = false;
-        if (gateArray == null)
+        if (gateArray == null || gateArray.Count == 0)
             RestGate();
         while (gateArray != null && !r)
         {

@@ -1,7 +1,8 @@
 public enum Type
 {
     Shot,
-    Throw
+    Throw,
+    Other
 }
 
 public enum direCtion
