@@ -69,12 +69,10 @@ public class GameTests
     [Fact]
     public void LaunchSetsUpFromTheSavedStateAndShowsTheStartUpAdsThreeSecondsLater()
     {
-        Play(_ =>
-        {
-            PlayerPrefs.SetInt("skinIndex", 3);
-            PlayerPrefs.SetInt("Attempt", 4);
-            PlayerPrefs.SetInt("IsQuiet", 1);
-        });
+        PlayerPrefs.SetInt("skinIndex", 3);
+        PlayerPrefs.SetInt("Attempt", 4);
+        PlayerPrefs.SetInt("IsQuiet", 1);
+        Play();
         Assert.Equal(new Vector3(5.625f, 10, 0), game.sPos);
         Assert.Equal("q3", s.balloon.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("r1", s.balloon.transform.Find("Rope").GetComponent<SpriteRenderer>().sprite.name);
@@ -420,12 +418,10 @@ public class GameTests
     [Fact]
     public void TheShopShowsEachUnlockKindWrapsAroundAndSelectsOnlyUnlockedSkins()
     {
-        Play(_ =>
-        {
-            PlayerPrefs.SetInt("BestScore", 60);
-            PlayerPrefs.SetInt("BestLevel", 2);
-            PlayerPrefs.SetInt("Attempt", 3);
-        });
+        PlayerPrefs.SetInt("BestScore", 60);
+        PlayerPrefs.SetInt("BestLevel", 2);
+        PlayerPrefs.SetInt("Attempt", 3);
+        Play();
         s.shopPanel.SetActive(true);
         Engine.Frame(0.1f);
         var shop = s.shop;
