@@ -77,7 +77,7 @@ public class DyDown : MonoBehaviour
                     transform.parent.GetComponent<DyDown>().isRote = false;
                     isRao = false;
                     GetComponent<Rigidbody2D>().AddForce((transform.position - mid.position)*5);
-                    isBoom = false;
+                    isBoom2 = false;
                 }
             }
         }

@@ -28,7 +28,10 @@ public class GameLanage : SingletonBehaviour<GameLanage>
             foreach (string str in strArry)
             {
                 string[] LanArry = str.Split(':');
-                langDict.Add(LanArry[0], LanArry[1]);
+                if (LanArry.Length > 1)
+                {
+                    langDict[LanArry[0]] = LanArry[1];
+                }
             }
         }
         else

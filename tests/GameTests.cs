@@ -260,6 +260,7 @@ public class GameTests
         Assert.Equal(0f, orbit.GetComponent<Rigidbody2D>().velocity.magnitude);
         Engine.Run(1, 0.1f);
         Assert.NotEqual(0f, orbit.GetComponent<Rigidbody2D>().velocity.magnitude);
+        Assert.False(orbit.GetComponent<DyDown>().isBoom2);
         Assert.False(spinner.GetComponent<DyDown>().isRote);
 
         var rope = s.balloon.transform.Find("Rope").GetComponent<BalloonRopeAuto>();
@@ -496,6 +497,11 @@ public class GameTests
         Assert.Equal("拖动护盾保护气球", s.label.text);
         Assert.Equal("clogo", s.logo.sprite.name);
         Assert.Equal("分数", GameLanage.Instance.GetTextForValue("score"));
+
+        // a line without a colon, a repeated key and a closing newline: the rest still loads, the last value wins
+        Play(scene => Engine.RegisterResource("Language/EnglishMes", new TextAsset("score:SCORE\nnote\nscore:POINTS\nselect:SELECT\n")));
+        Assert.Equal("POINTS", GameLanage.Instance.GetTextForValue("score"));
+        Assert.Equal("SELECT", GameLanage.Instance.GetTextForValue("select"));
     }
 
     [Fact]
