@@ -22,7 +22,7 @@ public class DyDown : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (MonoSingletonBehaviour<GameManage>.Instance.gameStatus == gameStatus.Run)
+        if (GameManage.Instance.gameStatus == gameStatus.Run)
         {
             if (isDown)
             {

@@ -32,7 +32,7 @@ public class DySpawn : MonoBehaviour
     private void Update()
     { 
 
-        if (MonoSingletonBehaviour<GameManage>.Instance.gameStatus == gameStatus.Run)
+        if (GameManage.Instance.gameStatus == gameStatus.Run)
         {
             if (isMove)
             {
@@ -45,23 +45,23 @@ public class DySpawn : MonoBehaviour
         Gate gg = new Gate();
         if (posId == 2)
         {
-            pos = new Vector3(Random.Range(-MonoSingletonBehaviour<GameManage>.Instance.sPos.x, MonoSingletonBehaviour<GameManage>.Instance.sPos.x), dTranArray[posId].position.y, 0);
+            pos = new Vector3(Random.Range(-GameManage.Instance.sPos.x, GameManage.Instance.sPos.x), dTranArray[posId].position.y, 0);
         }
         else
         {
             int i = Random.Range(0, 10);
             if(i< 5)
-            { pos = new Vector3(-MonoSingletonBehaviour<GameManage>.Instance.sPos.x, dTranArray[posId].position.y, 0);
+            { pos = new Vector3(-GameManage.Instance.sPos.x, dTranArray[posId].position.y, 0);
             }
             else
-            pos = new Vector3(MonoSingletonBehaviour<GameManage>.Instance.sPos.x, dTranArray[posId].position.y, 0);
+            pos = new Vector3(GameManage.Instance.sPos.x, dTranArray[posId].position.y, 0);
         }
        
         Instantiate(gg.typeList[goId], pos, Quaternion.identity);
     }
     public void recovery()
     {
-        resetRat = MonoSingletonBehaviour<GameManage>.Instance.rat / 0.5625f;
+        resetRat = GameManage.Instance.rat / 0.5625f;
         goArray = GetComponentsInChildren<Transform>();
         foreach (var item in goArray)
         {

@@ -10,7 +10,7 @@ public class Enable : MonoBehaviour
 
     private void Start()
     {
-        sPos = MonoSingletonBehaviour<GameManage>.Instance.sPos;
+        sPos = GameManage.Instance.sPos;
     }
     private void Update()
     {

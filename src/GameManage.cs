@@ -137,7 +137,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         {
             StartCoroutine(DestroyGate(0.5f));
             reLiveTime--;
-            SingletonBehaviour<GameMessager>.Instance.GameToUI_TryToRevive();
+            GameMessager.Instance.GameToUI_TryToRevive();
             gameStatus = gameStatus.ReLive;
             bg.transform.position = Vector2.zero;
             UnCreate();
@@ -160,7 +160,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
             nowGateId = (nowGateId % 40) + 1;
             NextTurn();
         }
-        SingletonBehaviour<GamePnlScoreTxt>.Instance.ChangeGateShow(nowGateId + 1);
+        GamePnlScoreTxt.Instance.ChangeGateShow(nowGateId + 1);
     }
 
     public void GateUp()
@@ -209,7 +209,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
             AttemptTime++;
             turn = 1;
             speed = 2f * turn;
-            SingletonBehaviour<GamePnlScoreTxt>.Instance.ChangeGateShow(1);
+            GamePnlScoreTxt.Instance.ChangeGateShow(1);
         }
 
         CreateGate();
@@ -226,7 +226,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         player.SetActive(false);
         Advertisement.Instance.ShowInterstitialInDuration();
         Advertisement.Instance.ShowAdmobBar();
-        SingletonBehaviour<GameMessager>.Instance.GameToUI_GameOverEvent();
+        GameMessager.Instance.GameToUI_GameOverEvent();
         UnCreate();
         RestGate();
 
@@ -246,7 +246,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         Balloon.SetActive(false);
         isWait = false;
         deTimer = 0;
-        SingletonBehaviour<GameMessager>.Instance.GameToUI_GameOverEvent();
+        GameMessager.Instance.GameToUI_GameOverEvent();
         Advertisement.Instance.ShowAdmobBar();
         gameStatus = gameStatus.Over;
         UnCreate();

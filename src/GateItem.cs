@@ -20,7 +20,7 @@ public class GateItem : MonoBehaviour
             GameManage.Instance.GateUp();
             GameManage.Instance.CreateGate();
             GameManage.Instance.isWait = true;
-            SingletonBehaviour<GamePnlScoreTxt>.Instance.ChangeGateShow(GameManage.Instance.nowGateId + 1);
+            GamePnlScoreTxt.Instance.ChangeGateShow(GameManage.Instance.nowGateId + 1);
         }
     }
 }

@@ -15,6 +15,6 @@ public class NowScore : MonoBehaviour
 
     void UpdateNowScoreText()
     {
-        GetComponent<Text>().text = SingletonBehaviour<GameLanage>.Instance.GetTextForValue("attempt") + " " + PlayerPrefs.GetInt("Attempt", -1).ToString() + " "+ SingletonBehaviour<GameLanage>.Instance.GetTextForValue("score") + " " + GameManage.Instance.GameScore;
+        GetComponent<Text>().text = GameLanage.Instance.GetTextForValue("attempt") + " " + PlayerPrefs.GetInt("Attempt", -1).ToString() + " "+ GameLanage.Instance.GetTextForValue("score") + " " + GameManage.Instance.GameScore;
     }
 }
