@@ -222,7 +222,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         isWait = false;
         deTimer = 0;
         gameStatus = gameStatus.Over;
-        ShotPool.Instanse.UnSpawnAll();
+        ShotPool.Instance.UnSpawnAll();
         player.SetActive(false);
         Advertisement.Instance.ShowInterstitialInDuration();
         Advertisement.Instance.ShowAdmobBar();
@@ -240,7 +240,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         Balloon.transform.Find("Rope").gameObject.SetActive(false);
         yield return new WaitForSeconds(time);
         Advertisement.Instance.ShowInterstitialInDuration();
-        ShotPool.Instanse.UnSpawnAll();
+        ShotPool.Instance.UnSpawnAll();
         player.SetActive(false);
         anim.enabled = false;
         Balloon.SetActive(false);
@@ -278,7 +278,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         anim.enabled = true;
         Balloon.GetComponent<PolygonCollider2D>().enabled = false;
         Balloon.transform.Find("Rope").gameObject.SetActive(false);
-        ShotPool.Instanse.UnSpawnAll();
+        ShotPool.Instance.UnSpawnAll();
         player.SetActive(false);
         yield return new WaitForSeconds(time);
         anim.enabled = false;

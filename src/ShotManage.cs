@@ -75,7 +75,7 @@ public class ShotManage : MonoBehaviour {
                     //射击类型 throw和other
                     if (shotType == Type.Throw)
                     {
-                        GameObject go = ShotPool.Instanse.Spawn(Name, Quaternion.identity, gameObject);
+                        GameObject go = ShotPool.Instance.Spawn(Name, Quaternion.identity, gameObject);
                         go.GetComponent<Rigidbody2D>().AddForce(shotDirection * force);
                         go.GetComponent<Rigidbody2D>().gravityScale = 0.2f;
                     }
@@ -92,7 +92,7 @@ public class ShotManage : MonoBehaviour {
     public void ShotOther(string name,Vector2 diretion)
     {
         //计算角度
-        GameObject go = ShotPool.Instanse.Spawn(name, Quaternion.Euler(new Vector3(0, 0, -VectorAngle(Vector2.up, diretion))), gameObject);
+        GameObject go = ShotPool.Instance.Spawn(name, Quaternion.Euler(new Vector3(0, 0, -VectorAngle(Vector2.up, diretion))), gameObject);
         if (arrowId != 0)
             go.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Arrow/a_0" + arrowId);
         Rigidbody2D rg2d = go.GetComponent<Rigidbody2D>();

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class ShotPool : MonoBehaviour
 {
-    public static ShotPool Instanse;
+    public static ShotPool Instance;
 
     public Transform parent;
     public List<Pool> pools;
@@ -22,7 +22,7 @@ public class ShotPool : MonoBehaviour
 
     private void Awake()
     {
-        Instanse = this;
+        Instance = this;
         DontDestroyOnLoad(this);
     }
 

@@ -45,7 +45,7 @@ public class ThorwMange : MonoBehaviour
             if (waitTimer >= waitTime && !isThrow)
             {
                 isThrow = true;
-                var obj = ShotPool.Instanse.Spawn(Name, Quaternion.identity, gameObject);
+                var obj = ShotPool.Instance.Spawn(Name, Quaternion.identity, gameObject);
                 obj.GetComponent<Rigidbody2D>().AddForce(throwDir * 10);
             }
         }

@@ -307,8 +307,8 @@ public class GameTests
 
         Engine.Run(6, 0.1f);
         Assert.False(arrow.gameObject.activeSelf);
-        Assert.Null(ShotPool.Instanse.Spawn("missing", Quaternion.identity, s.shield));
-        ShotPool.Instanse.UnSpawnAll();
+        Assert.Null(ShotPool.Instance.Spawn("missing", Quaternion.identity, s.shield));
+        ShotPool.Instance.UnSpawnAll();
         Assert.All(Enumerable.Range(0, shots.childCount), i => Assert.False(shots.GetChild(i).gameObject.activeSelf));
     }
 
