@@ -23,7 +23,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
     public int sorce;
     //出口生成顺序数组
     public List<int> gateArray = new List<int>();
-    int gameSocre;
+    int gameScore;
     public float gameTime;
     public int reLiveTime = 1;
     //稀有度出口容器
@@ -82,14 +82,14 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         StartCoroutine(WaitForAD(3));
         gameStatus = gameStatus.Start;
         Input.multiTouchEnabled = false;
-        RestGate();
+        ResetGate();
         au.Stop();
         Application.targetFrameRate = 60;
         AttemptTime = PlayerPrefs.GetInt("Attempt", 0);
         ChangeSkin(Resources.Load<Sprite>("Balloon/q" + balloonIndex), Resources.Load<Sprite>("Balloon/r" + balloonIndex));
         anim = Balloon.GetComponent<Animator>();
         anim.enabled = false;
-        CreateProbility();
+        CreateProbability();
         totalWeight = expectList.Count;
     }
 
@@ -228,7 +228,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         Advertisement.Instance.ShowAdmobBar();
         GameMessager.Instance.GameToUI_GameOverEvent();
         UnCreate();
-        RestGate();
+        ResetGate();
 
     }
 
@@ -250,7 +250,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         Advertisement.Instance.ShowAdmobBar();
         gameStatus = gameStatus.Over;
         UnCreate();
-        RestGate();
+        ResetGate();
 
     }
 
@@ -317,7 +317,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
     {
         bool r = false;
         if (gateArray == null || gateArray.Count == 0)
-            RestGate();
+            ResetGate();
         while (gateArray != null && !r)
         {
             //随机选取出口
@@ -369,7 +369,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         }
     }
     //出口数量重置
-    void RestGate()
+    void ResetGate()
     {
         gateArray = new List<int>();
         for (int i = 0; i < 40; i++)
@@ -379,7 +379,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
     }
 
     //稀有度出口容器创建
-    void CreateProbility()
+    void CreateProbability()
     {
         foreach (var item in goList)
         {
@@ -446,10 +446,10 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
     public void Evluate()
     {
         string pName = "com.example.protectballoon";
-        AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaClass intent = new AndroidJavaClass("android.content.Intent");
         AndroidJavaClass uri = new AndroidJavaClass("android.net.Uri");
-        AndroidJavaObject curActivity = player.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject curActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject myuri = new AndroidJavaObject("java.lang.String", "market://details?id=" + pName);
         AndroidJavaObject myintent = new AndroidJavaObject("android.content.Intent", intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), uri.CallStatic<AndroidJavaObject>("parse", myuri));
         curActivity.Call("startActivity", myintent);
@@ -460,15 +460,15 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
     {
         set
         {
-            gameSocre = value;
-            if (gameSocre > PlayerPrefs.GetInt("BestScore", 0))
+            gameScore = value;
+            if (gameScore > PlayerPrefs.GetInt("BestScore", 0))
             {
-                PlayerPrefs.SetInt("BestScore", gameSocre);
+                PlayerPrefs.SetInt("BestScore", gameScore);
             }
         }
         get
         {
-            return gameSocre;
+            return gameScore;
         }
     }
 

@@ -113,22 +113,22 @@ public class ShopManage : MonoBehaviour
                 break;
             case 1:
                 bTargetUI.text = GameLanage.Instance.GetTextForValue("Achieve") + b.targetText + GameLanage.Instance.GetTextForValue("points");
-                sTargetUI.text = UnClock(b.targetText, PlayerPrefs.GetInt("BestScore")) + "/" + b.targetText;
+                sTargetUI.text = Unlock(b.targetText, PlayerPrefs.GetInt("BestScore")) + "/" + b.targetText;
                 targetSlider.value = PlayerPrefs.GetInt("BestScore") * 1f / b.targetText;
                 break;
             case 2:
                 bTargetUI.text = GameLanage.Instance.GetTextForValue("Achieve") + GameLanage.Instance.GetTextForValue("Level") + b.targetText;
-                sTargetUI.text = UnClock(b.targetText, PlayerPrefs.GetInt("BestLevel")) + "/" + b.targetText;
+                sTargetUI.text = Unlock(b.targetText, PlayerPrefs.GetInt("BestLevel")) + "/" + b.targetText;
                 targetSlider.value = PlayerPrefs.GetInt("BestLevel") * 1f / b.targetText;
                 break;
             case 3:
                 bTargetUI.text = GameLanage.Instance.GetTextForValue("Attempt") + b.targetText + GameLanage.Instance.GetTextForValue("Times");
-                sTargetUI.text = UnClock(b.targetText, PlayerPrefs.GetInt("Attempt")) + "/" + b.targetText;
+                sTargetUI.text = Unlock(b.targetText, PlayerPrefs.GetInt("Attempt")) + "/" + b.targetText;
                 targetSlider.value = PlayerPrefs.GetInt("Attempt") * 1f / b.targetText;
                 break;
             case 4:
                 bTargetUI.text = GameLanage.Instance.GetTextForValue("Watch") + b.targetText + GameLanage.Instance.GetTextForValue("Videos");
-                sTargetUI.text = UnClock(b.targetText, PlayerPrefs.GetInt("WatchTime")) + "/" + b.targetText;
+                sTargetUI.text = Unlock(b.targetText, PlayerPrefs.GetInt("WatchTime")) + "/" + b.targetText;
                 if (b.targetText > PlayerPrefs.GetInt("WatchTime"))
                 {
                     watchAD.SetActive(true);
@@ -155,7 +155,7 @@ public class ShopManage : MonoBehaviour
         }
     }
 
-    private int UnClock(int max, int now)
+    private int Unlock(int max, int now)
     {
         if (now >= max)
         {

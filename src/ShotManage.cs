@@ -89,14 +89,14 @@ public class ShotManage : MonoBehaviour {
     }
 
     //射击其他物体
-    public void ShotOther(string name,Vector2 diretion)
+    public void ShotOther(string name,Vector2 direction)
     {
         //计算角度
-        GameObject go = ShotPool.Instance.Spawn(name, Quaternion.Euler(new Vector3(0, 0, -VectorAngle(Vector2.up, diretion))), gameObject);
+        GameObject go = ShotPool.Instance.Spawn(name, Quaternion.Euler(new Vector3(0, 0, -VectorAngle(Vector2.up, direction))), gameObject);
         if (arrowId != 0)
             go.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Arrow/a_0" + arrowId);
         Rigidbody2D rg2d = go.GetComponent<Rigidbody2D>();
-        rg2d.velocity = diretion;
+        rg2d.velocity = direction;
         rg2d.gravityScale = 0;
     }
 

@@ -21,9 +21,9 @@ public class UIText : MonoBehaviour
 
     }
 
-    public void GetTextLanguage(string kes)
+    public void GetTextLanguage(string key)
     {
-        string txt = GameLanage.Instance.GetTextForValue(kes);
+        string txt = GameLanage.Instance.GetTextForValue(key);
         this.GetComponent<Text>().text = txt;
     }
 
