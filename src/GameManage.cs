@@ -74,7 +74,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         au = GetComponent<AudioSource>();
         watchTime = PlayerPrefs.GetInt("WatchTime");
         SkinIndex = PlayerPrefs.GetInt("skinIndex") == 0 ? 1 : PlayerPrefs.GetInt("skinIndex");
-        IsQuiet = PlayerPrefs.GetInt("IsQuiet") == 1 ? true : false;
+        IsQuiet = PlayerPrefs.GetInt("IsQuiet") == 1;
     }
 
     void Start()
@@ -157,7 +157,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         if (nowGateId + 1 >= totalGate)
         {
             print("111");
-            nowGateId = (nowGateId % 40) + 1;
+            nowGateId = (nowGateId % totalGate) + 1;
             NextTurn();
         }
         GamePnlScoreTxt.Instance.ChangeGateShow(nowGateId + 1);
@@ -167,12 +167,12 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
     {
         if (nowGateId + 1 >= totalGate)
         {
-            nowGateId = (nowGateId % 40) + 1;
+            nowGateId = (nowGateId % totalGate) + 1;
             NextTurn();
         }
         else
         {
-            nowGateId = (nowGateId % 40) + 1;
+            nowGateId = (nowGateId % totalGate) + 1;
         }
     }
 
@@ -539,7 +539,7 @@ public class GameManage : MonoSingletonBehaviour<GameManage>
         set
         {
             isQuiet = value;
-            int index = isQuiet == true ? 1 : 0;
+            int index = isQuiet ? 1 : 0;
             if (index != PlayerPrefs.GetInt("IsQuiet", 1))
             {
                 PlayerPrefs.SetInt("IsQuiet", index);

@@ -9,7 +9,7 @@ public class LevelText : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        tipMes = GetComponent<Transform>().GetComponent<Text>();
+        tipMes = GetComponent<Text>();
     }
 
     // Update is called once per frame

@@ -30,7 +30,6 @@ public class PlayerController : MonoSingletonBehaviour<PlayerController>
             {
                 Vector3 nowMousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 offset = nowMousePos - lastMousePos;
-                Vector3 pos = transform.position;
                 CheckPosition(transform.position + offset);
             }
             lastMousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);

@@ -89,7 +89,7 @@ public class ShopManage : MonoBehaviour
         if (PlayerPrefs.GetInt("skinIndex") != skinIndex)
         {
             GameManage.Instance.SkinIndex = skinIndex;
-            btnSelect.GetComponent<Button>().interactable = false;
+            btnSelect.interactable = false;
             btnSelect.transform.Find("Text").GetComponent<Text>().text = GameLanage.Instance.GetTextForValue("selected");
         }
     }
